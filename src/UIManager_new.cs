@@ -208,7 +208,7 @@ public class UIManager_new : MonoBehaviour
         }
         else
         {
-            level = PlayerPrefs.GetInt("hexlixjump");
+            level = PlayerPrefs.GetInt("helixjump");
         }
 
     }
