@@ -111,11 +111,14 @@ namespace UnityEngine
             }
         }
 
-        internal static bool Quiet(GameObject g)
+        /// <summary>Whether the object belongs to a prefab: an asset outside the scene.</summary>
+        public static bool IsAsset(GameObject g)
         {
             while (g.transform.parent != null) g = g.transform.parent.gameObject;
-            return building || g.asset;
+            return g.asset;
         }
+
+        internal static bool Quiet(GameObject g) => building || IsAsset(g);
 
         internal static IEnumerable<GameObject> Tree(GameObject g) =>
             new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
