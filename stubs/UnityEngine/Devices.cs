@@ -54,7 +54,7 @@ namespace UnityEngine
     public class Camera : Component
     {
         public static Camera main =>
-            Engine.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy && !Engine.Quiet(g)).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+            Engine.Active().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
         /// <summary>A fixed scale: 100 pixels a unit around the centre of a 1080 x 1920 screen, z ahead of the camera.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p) => transform.position + new Vector3((p.x - 540) / 100, (p.y - 960) / 100, p.z);

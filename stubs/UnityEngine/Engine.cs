@@ -120,6 +120,9 @@ namespace UnityEngine
 
         internal static bool Quiet(GameObject g) => building || IsAsset(g);
 
+        /// <summary>The active scene objects: those the engine's services see.</summary>
+        internal static IEnumerable<GameObject> Active() => objects.Where(g => g.activeInHierarchy && !Quiet(g)).ToList();
+
         internal static IEnumerable<GameObject> Tree(GameObject g) =>
             new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
 

@@ -114,7 +114,7 @@ namespace UnityEngine
         }
 
         public static GameObject FindWithTag(string tag) =>
-            Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy && !Engine.Quiet(g));
+            Engine.Active().FirstOrDefault(g => g.tag == tag);
 
         public static GameObject CreatePrimitive(PrimitiveType type)
         {

@@ -42,7 +42,7 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            foreach (Rigidbody body in Engine.objects.Where(g => g.activeInHierarchy && !Engine.Quiet(g)).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
+            foreach (Rigidbody body in Engine.Active().SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
             {
                 if (body.isKinematic) continue;
                 body.velocity += gravity * Time.deltaTime;

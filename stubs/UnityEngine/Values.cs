@@ -17,7 +17,7 @@ namespace UnityEngine
         }
 
         public static Vector3 zero => new Vector3(0, 0, 0);
-        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+        internal float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
         public static Vector3 ClampMagnitude(Vector3 v, float maxLength) =>
             v.magnitude > maxLength ? v * (maxLength / v.magnitude) : v;
