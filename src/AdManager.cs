@@ -102,6 +102,7 @@ public class AdManager : MonoBehaviour
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
         print("HandleInterstitialClosed event received");
+        RequestInterstitial();
     }
 
     public void HandleInterstitialLeftApplication(object sender, EventArgs args)
@@ -133,8 +134,8 @@ public class AdManager : MonoBehaviour
         else
         {
             print("Interstitial is not ready yet");
+            RequestInterstitial();
         }
-        RequestInterstitial();
 
     }
   

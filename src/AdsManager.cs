@@ -86,6 +86,8 @@ public class AdsManager : MonoBehaviour
 
         // Create an interstitial.
         interstitial = new InterstitialAd(interstId);
+        // Each interstitial shows once, so the next one is requested when it closes.
+        interstitial.OnAdClosed += (sender, args) => RequestInterstitial();
 
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();

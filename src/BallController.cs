@@ -42,6 +42,10 @@ public class BallController : MonoBehaviour
             Time.timeScale = 1f;
         }
     }
+    private void OnDestroy()
+    {
+        GameManager.Gm.OnStateChangeHandler -= OnstateChangeHanlder;
+    }
     private void FixedUpdate()
     {
         rg.velocity = Vector3.ClampMagnitude(rg.velocity, 14);

@@ -221,6 +221,8 @@ public class BallController_new : MonoBehaviour
     {
         DiskPart.onCollisionAction -= DiskPart_OnCollisionAction;
         DiskPart.OnlevelFailed -= DiskPart_OnlevelFailed;
+        GameManager.Gm.OnStateChangeHandler -= Gm_OnStateChangeHandler;
+        UIManager_new.OnrestartLevel -= UIManager_New_OnrestartLevel;
 
     }
 

@@ -44,4 +44,10 @@ public class CameraFollwer : MonoBehaviour
     {
         this.enabled = false;
     }
+    private void OnDestroy()
+    {
+        BallController_new.onLevelComplete -= BallController_New_OnLevelComplete;
+        BallController_new.onDiskLevelCompleted -= BallController_New_OnDiskLevelCompleted;
+        GameManager.Gm.OnStateChangeHandler -= Gm_OnStateChangeHandler;
+    }
 }

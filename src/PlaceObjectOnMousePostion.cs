@@ -13,7 +13,7 @@ public class PlaceObjectOnMousePostion : MonoBehaviour {
 			{
 					Vector3 mouse  = Input.mousePosition;
 					Vector3 objectPosition = Camera.main.ScreenToWorldPoint(new Vector3(mouse.x,mouse.y,distance));
-					Instantiate(GameObject.CreatePrimitive(PrimitiveType.Cube),objectPosition,Quaternion.identity); 
+					GameObject.CreatePrimitive(PrimitiveType.Cube).transform.position = objectPosition;
 			}
 	}
 }

@@ -143,10 +143,15 @@ public class PoolManager : MonoBehaviour
            
         }
 
+        diskList.Clear();
         startingPoint = 4595f;
         distanceBall = -100f;
         createHollowCircle();
         GameManager.Gm.setGameState(GameManager.GameStates.play);
        
+    }
+    void OnDestroy()
+    {
+        GameManager.Gm.OnStateChangeHandler -= OnstateChangeHanlder;
     }
 }

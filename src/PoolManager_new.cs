@@ -219,6 +219,7 @@ public class PoolManager_new : MonoBehaviour
     {
         BallController_new.onLevelComplete -= BallController_New_OnLevelComplete;
         UIManager_new.OnrestartLevel -= UIManager_New_OnrestartLevel;
+        GameManager.Gm.OnStateChangeHandler -= Gm_OnStateChangeHandler;
 
     }
 

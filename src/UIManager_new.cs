@@ -1,10 +1,10 @@
 /*
  * Drives the menus and level flow through static counters and DOTween radial fills. Awake advances
- * level and sets diskLevel to level + 2, so level 1 gives level 2 and four plain disks. Play fills
- * the load circle, then shows the HUD and the ball. Completion fills its circle over a second,
- * then saves, returns to the main menu and shows an ad. Game over shows an ad and opens the failed
- * panel after a one-second wait. Restart raises OnrestartLevel, which the tower pool answers by
- * respawning.
+ * the loaded level and sets diskLevel to level + 2, so a first start or a saved level 1 gives
+ * level 1 and three plain disks. Play fills the load circle, then shows the HUD and the ball.
+ * Completion fills its circle over a second, then saves, returns to the main menu and shows an ad.
+ * Game over shows an ad and opens the failed panel after a one-second wait. Restart raises
+ * OnrestartLevel, which the tower pool answers by respawning.
  */
 using System.Collections;
 using UnityEngine;
@@ -172,6 +172,7 @@ public class UIManager_new : MonoBehaviour
     {
 
         
+        BallController_new.onLevelComplete -= BallController_New_OnLevelComplete;
         BallController_new.onLevelComplete += BallController_New_OnLevelComplete;
         DiskPart.OnlevelFailed += DiskPart_OnlevelFailed;
 
@@ -187,6 +188,7 @@ public class UIManager_new : MonoBehaviour
        
         PoolManager_new.gameEnd = false;
         levelFailed.SetActive(false);
+        circleLevelfailed.fillAmount = 0;
         Camera.main.GetComponent<CameraFollwer>().enabled = true;
 
        
@@ -198,13 +200,19 @@ public class UIManager_new : MonoBehaviour
     {
         PlayerPrefs.SetInt("helixjump", level);
     }
+    void OnDestroy()
+    {
+        GameManager.Gm.OnStateChangeHandler -= Gm_OnStateChangeHandler;
+        BallController_new.onLevelComplete -= BallController_New_OnLevelComplete;
+        DiskPart.OnlevelFailed -= DiskPart_OnlevelFailed;
+    }
 
     void loadPref()
     {
        if(PlayerPrefs.HasKey("helixjump"))
         {
-            PlayerPrefs.SetInt("helixjump", level);
-            level = 1;
+            // Awake advances level, so the saved level is read one below it.
+            level = PlayerPrefs.GetInt("helixjump") - 1;
         }
         else
         {

@@ -6,7 +6,7 @@ public class helixController : MonoBehaviour
 
     public float speed;
     float p;
-    void FixedUpdate()
+    void Update()
     {
         if (Input.touchCount > 0)
         {

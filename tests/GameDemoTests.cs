@@ -182,6 +182,9 @@ public class GameDemoTests : GameTest
         Assert.Equal(100, At("Helix").transform.childCount);
         Assert.Equal("4591", At("Helix/0").name);
         Assert.Equal(0, At("Helix/0").transform.position.y);
+        At("ball").transform.position = new Vector3(0, -300, 0);
+        Run("frames 10");
+        Assert.Equal(200, At("Helix").transform.childCount);
     }
 
     [Fact]
@@ -203,6 +206,6 @@ public class GameDemoTests : GameTest
     public void ClickPlacesACubeAheadOfTheCamera()
     {
         Run("tap 640 1060", "frames 1");
-        Assert.Equal(new Vector3(1, 9, -4), At("Cube(Clone)").transform.position);
+        Assert.Equal(new Vector3(1, 9, -4), Assert.Single(Engine.objects, g => g.name.StartsWith("Cube")).transform.position);
     }
 }

@@ -21,6 +21,11 @@ public class LevelsTests : GameTest
     {
         Run("frames 2");
         Assert.Equal("LEVEL 1", TextAt("Canvas/MainMenu"));
+        PlayerPrefs.SetInt("helixjump", 3);
+        Start("Levels");
+        Run("frames 2");
+        Assert.Equal("LEVEL 3", TextAt("Canvas/MainMenu"));
+        Assert.Equal(3, PlayerPrefs.GetInt("helixjump"));
     }
 
     [Fact]
@@ -174,6 +179,8 @@ public class LevelsTests : GameTest
         Assert.Equal(2, Icons());
         Assert.True(At("Main Camera").GetComponent<CameraFollwer>().enabled);
         Assert.Equal(206, At("Main Camera").transform.position.y);
+        Run("hit Tower/4", "frames 80");
+        Assert.Equal(2, UIManager_new.adCount);
     }
 
     [Fact]
@@ -213,7 +220,7 @@ public class LevelsTests : GameTest
         Assert.Contains("mobile ads initialised for YOUR_ANDROID_ADMOB_APP_ID", Output);
         Assert.Contains("banner YOUR_ANDROID_ADMOB_BANNER_ID (Banner, Top) loaded", Output);
         Assert.Contains("interstitial YOUR_ANDROID_ADMOB_INTERSTITIAL_ID loaded", Output);
-        foreach (string expected in new[] { "custom", "custom", "interstitial", "none", "video", "custom" })
+        foreach (string expected in new[] { "custom", "custom", "interstitial", "interstitial", "video", "custom" })
         {
             int before = Output.Length;
             Run("hit LevelEnd", "frames 1");
