@@ -263,9 +263,9 @@ public class BallController_new : MonoBehaviour
 
     public void GameEndSound()
     {
-        StartCoroutine(playEngineSound());
+        StartCoroutine(playGameEndSound());
     }
-    IEnumerator playEngineSound()
+    IEnumerator playGameEndSound()
     {
         balAudioSource.PlayOneShot(ballWrongJumpSound);
         yield return new WaitForSeconds(ballWrongJumpSound.length);

@@ -27,21 +27,21 @@ public class DiskPart : MonoBehaviour
     {
         material = GetComponent<MeshRenderer>().material;
         rg = GetComponent<Rigidbody>();
-        BallController_new.onDiskLevelCompleted += BallController_New_OnlevelCompleted;
+        BallController_new.onDiskLevelCompleted += BallController_New_OnDiskLevelCompleted;
     }
 
-    private void BallController_New_OnlevelCompleted(BallController_new bc, GameObject gameObject)
+    private void BallController_New_OnDiskLevelCompleted(BallController_new bc, GameObject completedDisk)
     {
 
-        if (this.gameObject.transform.parent == gameObject.transform.parent)
+        if (transform.parent == completedDisk.transform.parent)
         {
 
-            this.gameObject.layer = 8;
+            gameObject.layer = 8;
 
             rg.isKinematic = false;
             rg.AddForce(dir * 30, ForceMode.Impulse);
             rg.AddTorque(dir * 20, ForceMode.Impulse);
-            Destroy(this.gameObject, 1f);
+            Destroy(gameObject, 1f);
         }
 
     }
@@ -118,7 +118,7 @@ public class DiskPart : MonoBehaviour
     }
     private void OnDestroy()
     {
-        BallController_new.onDiskLevelCompleted -= BallController_New_OnlevelCompleted;
+        BallController_new.onDiskLevelCompleted -= BallController_New_OnDiskLevelCompleted;
     }
 
     public void spwanthok()

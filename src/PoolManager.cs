@@ -111,19 +111,19 @@ public class PoolManager : MonoBehaviour
             // call reaches fresh ones.
             diskList[i].SetActive(true);
         }
-        List<GameObject> gobj2 = new List<GameObject>();
+        List<GameObject> activeDisks = new List<GameObject>();
         foreach (GameObject g in diskList)
         {
             if (g.activeInHierarchy)
             {
-                gobj2.Add(g);
+                activeDisks.Add(g);
 
             }
             
         }
-        foreach (GameObject gg in gobj2)
+        foreach (GameObject activeDisk in activeDisks)
         {
-            diskList.Remove(gg);
+            diskList.Remove(activeDisk);
         }
         if (diskList.Count <= 0)
         {

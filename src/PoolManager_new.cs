@@ -30,7 +30,7 @@ public class PoolManager_new : MonoBehaviour
  
     float Xinput ;
     public float speed;
-    float p;
+    float angle;
     void Update()
     {
         if (Input.touchCount > 0)
@@ -46,10 +46,10 @@ public class PoolManager_new : MonoBehaviour
         Xinput += Input.GetAxis("Horizontal") * speed * Time.deltaTime;
         if (Xinput!=0)
         {
-            // p keeps the last non-zero total, so the tower holds its angle when input stops.
-            p = Xinput;
+            // angle keeps the last non-zero total, so the tower holds its angle when input stops.
+            angle = Xinput;
         }
-        transform.eulerAngles = new Vector3(0, -p, 0);
+        transform.eulerAngles = new Vector3(0, -angle, 0);
     }
 
     void Gm_OnStateChangeHandler(GameManager gm)
@@ -134,21 +134,21 @@ public class PoolManager_new : MonoBehaviour
         {
             // Range(1, 18) yields 1 to 17, so child 0 is never painted; ballJumps + 3 must stay at
             // or below 17 or the loop can't find an unused index.
-            int a = UnityEngine.Random.Range(1, 18);
-            while (randomNumberListBlue.Contains(a))
+            int partIndex = UnityEngine.Random.Range(1, 18);
+            while (randomNumberListBlue.Contains(partIndex))
             {
-                a = UnityEngine.Random.Range(1, 18);
+                partIndex = UnityEngine.Random.Range(1, 18);
             }
-            randomNumberListBlue.Add(a);
+            randomNumberListBlue.Add(partIndex);
 
             //blue color
             foreach (Transform child in disk.transform)
             {
 
 
-                // Every child whose name matches child a's is flagged and coloured, not only child
-                // a itself.
-                if (child.gameObject.name == disk.transform.GetChild(a).name.ToString())
+                // Every child whose name matches that of child partIndex is flagged and coloured, not
+                // only that child.
+                if (child.gameObject.name == disk.transform.GetChild(partIndex).name.ToString())
                 {
                     child.GetComponent<DiskPart>().isTouched = true;
                     child.GetComponent<MeshRenderer>().material.color = new Color(coloNumberConversion(82), coloNumberConversion(90),coloNumberConversion(92),1);
@@ -169,19 +169,19 @@ public class PoolManager_new : MonoBehaviour
         // hurddleLevel segments per disk, held at seven or fewer by resetOnlevelComplete.
         for (int i = 0; i < UIManager_new.hurddleLevel; i++)
         {
-            int a = UnityEngine.Random.Range(1, 18);
-            while (randomNumberListBlue.Contains(a))
+            int partIndex = UnityEngine.Random.Range(1, 18);
+            while (randomNumberListBlue.Contains(partIndex))
             {
-                a = UnityEngine.Random.Range(1, 18);
+                partIndex = UnityEngine.Random.Range(1, 18);
             }
-            randomNumberListBlue.Add(a);
+            randomNumberListBlue.Add(partIndex);
 
             //blue color
             foreach (Transform child in disk.transform)
             {
 
 
-                if (child.gameObject.name == disk.transform.GetChild(a).name.ToString())
+                if (child.gameObject.name == disk.transform.GetChild(partIndex).name.ToString())
                 {
                     child.GetComponent<DiskPart>().isTouched = true;
                     child.GetComponent<MeshRenderer>().material.color = new Color(coloNumberConversion(82), coloNumberConversion(90), coloNumberConversion(92), 1);

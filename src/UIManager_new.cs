@@ -128,15 +128,15 @@ public class UIManager_new : MonoBehaviour
     }
 
 
-    void circleAnimation(Image g,GameObject gameObject)
+    void circleAnimation(Image circle,GameObject target)
     {
         // The lambda captures the object so the callback hides whichever object was passed.
-        g.DOFillAmount(1, 0.5f)
-            .SetEase(Ease.Linear).OnComplete(()=> { mycallback(gameObject); });
+        circle.DOFillAmount(1, 0.5f)
+            .SetEase(Ease.Linear).OnComplete(()=> { hideObject(target); });
 
     }
 
-    void mycallback(GameObject g)
+    void hideObject(GameObject g)
     {
         g.SetActive(false);
     }

@@ -5,15 +5,15 @@ public class helixController : MonoBehaviour
     float Xinput;
 
     public float speed;
-    float p;
+    float angle;
     void Update()
     {
         if (Input.touchCount > 0)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-                Vector3 a = Input.GetTouch(0).deltaPosition;
-                Xinput += a.x / 5 * Time.deltaTime * speed;
+                Vector3 moved = Input.GetTouch(0).deltaPosition;
+                Xinput += moved.x / 5 * Time.deltaTime * speed;
             }
         }
 
@@ -21,10 +21,10 @@ public class helixController : MonoBehaviour
 
         if (Xinput != 0)
         {
-            p = Xinput;
+            angle = Xinput;
         }
 
-        transform.eulerAngles = new Vector3(0, -p, 0);
+        transform.eulerAngles = new Vector3(0, -angle, 0);
     }
 
 
