@@ -81,7 +81,7 @@ public class BallController : MonoBehaviour
 
             }
             
-            Destroy(other.gameObject.transform.parent.gameObject, 4f);
+            Destroy(other.transform.parent.gameObject, 4f);
             particle.Play();
 
             GameManager.Score++;

@@ -253,7 +253,7 @@ public class BallController_new : MonoBehaviour
            
 
         }
-        Destroy((ballContainer.transform.GetChild(counter-1)).transform.GetChild(0).gameObject);
+        Destroy(ballContainer.transform.GetChild(counter-1).GetChild(0).gameObject);
     }
     IEnumerator delayChaneColor(DiskPart d)
     {

@@ -126,8 +126,7 @@ public class DiskPart : MonoBehaviour
         GameObject g = Instantiate(thok);
         g.transform.parent = transform;
 
-          Vector3 center = gameObject.GetComponent<Renderer>().bounds.center;
-          g.transform.position = center;
+          g.transform.position = GetComponent<Renderer>().bounds.center;
         g.transform.localPosition= new Vector3(g.transform.localPosition.x, g.transform.localPosition.y, g.transform.localPosition.z-0.05f);
          g.transform.localEulerAngles = new Vector3(0, 0, 0);
         g.transform.localScale = new Vector3(0.12f, 0.12f, 0.12f);

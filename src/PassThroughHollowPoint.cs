@@ -10,7 +10,7 @@ public class PassThroughHollowPoint : MonoBehaviour
 
     private void OnBecameInvisible()
     {
-        Destroy(transform.gameObject);
+        Destroy(gameObject);
         print("i am invisible");
     }
 }

@@ -95,7 +95,7 @@ public class PoolManager : MonoBehaviour
             // Each disk sits gap lower than the last; the name holds the already lowered height,
             // the next disk's position.
             startingPoint -= diffBwHollow;
-            g.gameObject.name = startingPoint.ToString();
+            g.name = startingPoint.ToString();
             diskList.Insert(i, g);
         }
        

@@ -148,7 +148,7 @@ public class PoolManager_new : MonoBehaviour
 
                 // Every child whose name matches that of child partIndex is flagged and coloured, not
                 // only that child.
-                if (child.gameObject.name == disk.transform.GetChild(partIndex).name.ToString())
+                if (child.gameObject.name == disk.transform.GetChild(partIndex).name)
                 {
                     child.GetComponent<DiskPart>().isTouched = true;
                     child.GetComponent<MeshRenderer>().material.color = new Color(coloNumberConversion(82), coloNumberConversion(90),coloNumberConversion(92),1);
@@ -181,7 +181,7 @@ public class PoolManager_new : MonoBehaviour
             {
 
 
-                if (child.gameObject.name == disk.transform.GetChild(partIndex).name.ToString())
+                if (child.gameObject.name == disk.transform.GetChild(partIndex).name)
                 {
                     child.GetComponent<DiskPart>().isTouched = true;
                     child.GetComponent<MeshRenderer>().material.color = new Color(coloNumberConversion(82), coloNumberConversion(90), coloNumberConversion(92), 1);

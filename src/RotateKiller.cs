@@ -20,7 +20,7 @@ public class RotateKiller : MonoBehaviour
         if (!isTweening)
         {
             // Integer Range, so the angle is min up to max − 1.
-            transform.Rotate(0, (Random.Range(min, max)), 0);
+            transform.Rotate(0, Random.Range(min, max), 0);
         }
         else
         {
