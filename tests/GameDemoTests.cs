@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The column game, scene GameDemo: jobs 13 to 23 and the rules they rest on.</summary>
+/// <summary>The column game, scene GameDemo: its play and the rules it rests on.</summary>
 public class GameDemoTests : GameTest
 {
     public GameDemoTests() => Start("GameDemo");

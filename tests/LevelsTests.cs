@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The level game, scene Levels: jobs 1 to 12 and the rules they rest on.</summary>
+/// <summary>The level game, scene Levels: its play and the rules it rests on.</summary>
 public class LevelsTests : GameTest
 {
     public LevelsTests() => Start("Levels");
